@@ -63,18 +63,18 @@ namespace MivaVex.GlassMapper.SC.Mappers
 			return linkDetails;
 		}
 
-		private static string GetLinkTarget(LinkField linkfield)
+		private static string GetLinkTarget(LinkField linkField)
 		{
 			// Converts the CMS target labels to HTML target values; any other value passes through
 			// unchanged.
-			switch (linkfield.Target)
+			switch (linkField.Target)
 			{
 				case "New Browser":
 					return "_blank";
 				case "Active Browser":
 					return "_self";
 				default:
-					return linkfield.Target;
+					return linkField.Target;
 			}
 		}
 
