@@ -76,8 +76,6 @@ namespace MivaVex.GlassMapper.SC.Tests
 			return new SitecoreService(_database, context).GetItem<Model>(page.ID.Guid).Value;
 		}
 
-		// One test a job.
-
 		[Fact]
 		public void MediaItemFieldRendersTheImageOrGivesItsUrl()
 		{
@@ -122,8 +120,6 @@ namespace MivaVex.GlassMapper.SC.Tests
 			Assert.Equal(("/about", "About us", "_blank"), (link.Url, link.Title, link.Target));
 			Assert.Equal("ABOUT US", Map(page, t => t.LinkField(x => x.Value).FieldName("Field").AfterMap(x => x.Title.ToUpper())));
 		}
-
-		// Rules and error paths.
 
 		[Theory]
 		[InlineData("<link linktype=\"media\" target=\"Active Browser\" id=\"LOGO\" />", "/-/media/logo.ashx", "_self")]
